@@ -25,21 +25,21 @@ namespace App.Categories
         {
             // FileInfo resolves a relative path against the current working directory, so Path is
             // stored as an absolute path.
-            Path = new System.IO.FileInfo(iniPath ?? EXE + Localization.StringTable.StringEntry59()).FullName.ToString();
+            Path = new System.IO.FileInfo(iniPath ?? EXE + App.Resources.StringTable.StringEntry59()).FullName.ToString();
         }
         public string ReadValue(string key, string section = null)
         {
             // Values longer than 254 characters come back truncated, because the 255-character
             // buffer also holds the terminating null.
             System.Text.StringBuilder result = new System.Text.StringBuilder(255);
-            GetPrivateProfileString(section ?? EXE, key, Localization.StringTable.StringEntry0(), result, 255, Path);
+            GetPrivateProfileString(section ?? EXE, key, App.Resources.StringTable.StringEntry0(), result, 255, Path);
             return result.ToString();
         }
 
         public string ReadWithDefault(string key, string section, string defaultValue = "")
         {
             System.Text.StringBuilder result = new System.Text.StringBuilder(255);
-            GetPrivateProfileString(section ?? EXE, key, Localization.StringTable.StringEntry0(), result, 255, Path);
+            GetPrivateProfileString(section ?? EXE, key, App.Resources.StringTable.StringEntry0(), result, 255, Path);
             // A missing key and a key present with an empty value are both treated as empty, and
             // both get defaultValue written to the file.
             if (string.IsNullOrEmpty(result.ToString())) {

@@ -47,12 +47,10 @@ namespace App.Categories
             }
             else
             {
-                LicenseDialog setup = new LicenseDialog();
+                App.Setup.WelcomeForm setup = new App.Setup.WelcomeForm();
                 if (DialogResult.OK == setup.ShowDialog())
                 {
                     InitializeComponent();
-
-                    btnCancel.Click += this.CloseWithCancel;
 
                     ProgramPfad = StringTable.StringEntry60();
                     this.ValidateTargetPath(tProgramPfad.Text);
@@ -180,7 +178,7 @@ namespace App.Categories
 
                 await Task.Delay(500);
 
-                var step2Form = new CompletionForm
+                var step2Form = new App.Setup.TermsForm
                 {
                     ProgrammPfad = ProgramPfad,
                 };
@@ -306,7 +304,7 @@ namespace App.Categories
         
         private void btnHilfe_Click(object sender, EventArgs e)
         { 
-            new HelpForm(StringTable.StringEntry73()).Show();
+            new App.Setup.DatabaseSettingsForm(StringTable.StringEntry73()).Show();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -520,7 +518,7 @@ namespace App.Categories
             // 
             // btnHilfe
             // 
-            this.btnHilfe.BackgroundImage = ImageResources.iHelp;
+            this.btnHilfe.BackgroundImage = App.Setup.AppResources.iHelp;
             this.btnHilfe.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.btnHilfe.FlatAppearance.BorderSize = 0;
             this.btnHilfe.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -547,7 +545,7 @@ namespace App.Categories
             // 
             // pictureBox1
             // 
-            this.pictureBox1.Image = ImageResources.Install;
+            this.pictureBox1.Image = App.Setup.AppResources.Install;
             this.pictureBox1.Location = new System.Drawing.Point(511, 11);
             this.pictureBox1.Name = StringTable.StringEntry97();
             this.pictureBox1.Size = new System.Drawing.Size(81, 68);

@@ -79,20 +79,20 @@ namespace App.Categories
 
     public bool SaveSettings()
     {
-      inifile.a(App.Resources.StringTable.StringEntry111(), sqlSettings.Instanz, App.Resources.StringTable.StringEntry112());
-      inifile.a(App.Resources.StringTable.StringEntry113(), sqlSettings.Port.ToString(), App.Resources.StringTable.StringEntry112());
-      inifile.a(App.Resources.StringTable.StringEntry114(), sqlSettings.DataBase, App.Resources.StringTable.StringEntry112());
-      inifile.a(App.Resources.StringTable.StringEntry115(), sqlSettings.User, App.Resources.StringTable.StringEntry112());
-      inifile.a(App.Resources.StringTable.StringEntry116(), Encrypt(sqlSettings.Password, App.Resources.StringTable.StringEntry0()), App.Resources.StringTable.StringEntry112());
-      inifile.a(App.Resources.StringTable.StringEntry117(), sqlSettings.TrustedConnection.ToString(), App.Resources.StringTable.StringEntry112());
-      inifile.a(App.Resources.StringTable.StringEntry118(), sqlSettings.BackupPfad, App.Resources.StringTable.StringEntry112());
-      inifile.a(App.Resources.StringTable.StringEntry119(), sqlSettings.eMail, App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry111(), sqlSettings.Instanz, App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry113(), sqlSettings.Port.ToString(), App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry114(), sqlSettings.DataBase, App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry115(), sqlSettings.User, App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry116(), Encrypt(sqlSettings.Password, App.Resources.StringTable.StringEntry0()), App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry117(), sqlSettings.TrustedConnection.ToString(), App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry118(), sqlSettings.BackupPfad, App.Resources.StringTable.StringEntry112());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry119(), sqlSettings.eMail, App.Resources.StringTable.StringEntry112());
       return true;
     }
     public void SaveBackupSettings(bool backup)
     {
-      inifile.a(App.Resources.StringTable.StringEntry118(), sqlSettings.BackupPfad, App.Resources.StringTable.StringEntry120());
-      inifile.a(App.Resources.StringTable.StringEntry119(), sqlSettings.eMail, App.Resources.StringTable.StringEntry120());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry118(), sqlSettings.BackupPfad, App.Resources.StringTable.StringEntry120());
+      inifile.WriteValue(App.Resources.StringTable.StringEntry119(), sqlSettings.eMail, App.Resources.StringTable.StringEntry120());
     }
 
     public bool LoadSettings(string instance, string database, string user, string password)
@@ -100,12 +100,12 @@ namespace App.Categories
       inifile ??= new IniFile(System.Windows.Forms.Application.StartupPath + App.Resources.StringTable.StringEntry121());
 
       // Check for existing connection information in the ini file
-      sqlSettings.Instanz = inifile.A(App.Resources.StringTable.StringEntry111(), App.Resources.StringTable.StringEntry112(), defaultSet.Instanz);
-      sqlSettings.DataBase = inifile.A(App.Resources.StringTable.StringEntry114(), App.Resources.StringTable.StringEntry112(), defaultSet.DataBase);
-      sqlSettings.User = inifile.A(App.Resources.StringTable.StringEntry115(), App.Resources.StringTable.StringEntry112(), defaultSet.User);
+      sqlSettings.Instanz = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry111(), App.Resources.StringTable.StringEntry112(), defaultSet.Instanz);
+      sqlSettings.DataBase = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry114(), App.Resources.StringTable.StringEntry112(), defaultSet.DataBase);
+      sqlSettings.User = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry115(), App.Resources.StringTable.StringEntry112(), defaultSet.User);
       try
       {
-        password = Decrypt(inifile.A(App.Resources.StringTable.StringEntry116(), App.Resources.StringTable.StringEntry112(), Encrypt(defaultSet.Password ?? App.Resources.StringTable.StringEntry122(), App.Resources.StringTable.StringEntry0())), App.Resources.StringTable.StringEntry0());
+        password = Decrypt(inifile.ReadWithDefault(App.Resources.StringTable.StringEntry116(), App.Resources.StringTable.StringEntry112(), Encrypt(defaultSet.Password ?? App.Resources.StringTable.StringEntry122(), App.Resources.StringTable.StringEntry0())), App.Resources.StringTable.StringEntry0());
       }
       catch (System.Exception) // Password couldn't be decrypted
       {
@@ -113,10 +113,10 @@ namespace App.Categories
         System.Windows.Forms.MessageBox.Show(App.Resources.StringTable.StringEntry125());
         return false;
       }
-      sqlSettings.TrustedConnection = System.Convert.ToBoolean(inifile.A(App.Resources.StringTable.StringEntry117(), App.Resources.StringTable.StringEntry112(), defaultSet.TrustedConnection.ToString()));
-      sqlSettings.Port = System.Convert.ToInt32(inifile.A(App.Resources.StringTable.StringEntry113(), App.Resources.StringTable.StringEntry112(), defaultSet.Port.ToString()));
-      sqlSettings.BackupPfad = inifile.A(App.Resources.StringTable.StringEntry118(), App.Resources.StringTable.StringEntry112(), defaultSet.BackupPfad);
-      sqlSettings.eMail = inifile.A(App.Resources.StringTable.StringEntry119(), App.Resources.StringTable.StringEntry112(), defaultSet.eMail);
+      sqlSettings.TrustedConnection = System.Convert.ToBoolean(inifile.ReadWithDefault(App.Resources.StringTable.StringEntry117(), App.Resources.StringTable.StringEntry112(), defaultSet.TrustedConnection.ToString()));
+      sqlSettings.Port = System.Convert.ToInt32(inifile.ReadWithDefault(App.Resources.StringTable.StringEntry113(), App.Resources.StringTable.StringEntry112(), defaultSet.Port.ToString()));
+      sqlSettings.BackupPfad = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry118(), App.Resources.StringTable.StringEntry112(), defaultSet.BackupPfad);
+      sqlSettings.eMail = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry119(), App.Resources.StringTable.StringEntry112(), defaultSet.eMail);
       return true;
     }
 

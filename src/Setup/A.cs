@@ -36,7 +36,7 @@ internal class TermsTextBox : RichTextBox
 			text = System.IO.File.ReadAllText(cachePath);
 		else
 		{
-			text = Downloader.A(name + StringTable.a());
+			text = App.Categories.ContentDownloader.DownloadText(name + StringTable.a());
 			System.IO.File.WriteAllText(cachePath, text);
 		}
 		return name;
@@ -315,7 +315,7 @@ internal static class Startup
     System.Security.Principal.WindowsIdentity identity = System.Security.Principal.WindowsIdentity.GetCurrent();
     System.Security.Principal.WindowsPrincipal principal = new System.Security.Principal.WindowsPrincipal(identity);
     isAdminRights = principal.IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator);
-    Application.Run(new MainForm());
+    Application.Run(new App.Categories.InstallerForm());
   }
 }
 
@@ -430,7 +430,7 @@ public class TermsForm : Form
 	{
     this.InitializeComponent();
     base.Text = StringTable.U();
-    string rtf = Downloader.A(StringTable.u());
+    string rtf = App.Categories.ContentDownloader.DownloadText(StringTable.u());
     if (string.IsNullOrEmpty(rtf))
 		{
 			this.tNutzungsbedingungen.Resize += new EventHandler(this.tNutzungsbedingungen_Resize);

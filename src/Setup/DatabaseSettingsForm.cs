@@ -24,7 +24,7 @@ namespace App.Setup
             this.Text = title;
 
             string localPath = Path.Combine(Startup.basicplanpfad ?? TextTable.StringTable.A(), title + TextTable.StringTable.a());
-            string content = Downloader.A(title + TextTable.StringTable.a());
+            string content = App.Categories.ContentDownloader.DownloadText(title + TextTable.StringTable.a());
             if (string.IsNullOrEmpty(content))
             {
                 tNutzungsbedingungen.Resize += new EventHandler(this.OnTextResize);
