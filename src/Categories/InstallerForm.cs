@@ -161,6 +161,7 @@ namespace App.Categories
                 if (zipData == null || zipData.Length == 0)
                 {
                     MessageBox.Show(StringTable.StringEntry194(), StringTable.StringEntry135(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    UpdateProgress(StringTable.StringEntry199(), 0);
                     return;
                 }
                 else
