@@ -5,7 +5,8 @@
 # http.server, and runs the program under Mono on $DISPLAY, or on a new Xvfb when there is none.
 set -eu
 root=$(cd "$(dirname "$0")/.." && pwd)
-command -v mono >/dev/null && command -v xvfb-run >/dev/null || { apt-get update && apt-get install -y mono-devel xvfb xauth; }
+command -v mono >/dev/null && command -v xvfb-run >/dev/null && command -v xauth >/dev/null && command -v gcc >/dev/null \
+  && command -v python3 >/dev/null || { apt-get update && apt-get install -y mono-devel xvfb xauth gcc python3; }
 dotnet build "$root/src/Setup.csproj" -nologo -v q
 serve=$(mktemp -d) package=$(mktemp -d)
 cp "$root"/stubs/www/* "$serve"/

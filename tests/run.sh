@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
-# Installs what is missing (Debian's mono-devel, xvfb and xauth), builds the program and its tests,
-# and runs all tests with xunit's console runner under Mono on a new Xvfb display.
+# Installs what is missing (Debian's mono-devel, xvfb, xauth and gcc), builds the program and its
+# tests, and runs all tests with xunit's console runner under Mono on a new Xvfb display.
 set -eu
 cd "$(dirname "$0")/.."
-command -v mono >/dev/null && command -v xvfb-run >/dev/null && command -v xauth >/dev/null \
-  || { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-devel xvfb xauth; }
+command -v mono >/dev/null && command -v xvfb-run >/dev/null && command -v xauth >/dev/null && command -v gcc >/dev/null \
+  || { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-devel xvfb xauth gcc; }
 dotnet build tests/Setup.Tests/Setup.Tests.csproj -nologo -v q
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 set +e

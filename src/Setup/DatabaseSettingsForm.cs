@@ -46,6 +46,10 @@ namespace App.Setup
 
         public static void ApplyText(RichTextBox textBox, string text)
         {
+            if (text.StartsWith(@"{\rtf", StringComparison.Ordinal))
+                textBox.Rtf = text;
+            else
+                textBox.Text = text;
         }
 
         private void OnLinkClicked(object sender, LinkClickedEventArgs e)

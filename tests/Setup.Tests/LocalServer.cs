@@ -1,6 +1,7 @@
 /*
  * Test helper: the download server on 127.0.0.1 at the address that the program's config names.
- * It serves the files that a test puts into Files, by name, and answers 404 for any other.
+ * It serves the files that a test puts into Files, by name, and answers 404 for any other; it notes
+ * the name of each request in Requested.
  */
 using System;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace App.Tests
         public static readonly string PackageName = new Uri(App.Resources.StringTable.StringEntry200()).AbsolutePath.Substring(1);
 
         public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        public readonly List<string> Requested = new List<string>();
         private readonly HttpListener listener = new HttpListener();
 
         public LocalServer()
@@ -61,7 +63,10 @@ namespace App.Tests
             }
             byte[] body;
             lock (this.Files)
+            {
+                this.Requested.Add(context.Request.Url.AbsolutePath.Substring(1));
                 this.Files.TryGetValue(context.Request.Url.AbsolutePath.Substring(1), out body);
+            }
             context.Response.StatusCode = body == null ? 404 : 200;
             if (body != null)
             {

@@ -39,7 +39,7 @@ namespace App.Tests
             });
             try
             {
-                run.Run(30);
+                run.Run(seconds: 30);
             }
             catch (Exception ex)
             {

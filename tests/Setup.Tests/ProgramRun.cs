@@ -62,9 +62,11 @@ namespace App.Tests
             });
         }
 
-        public void Run(int seconds = 60)
+        /// <summary>Runs the program from its start, or the given code on the same thread.</summary>
+        public void Run(Action body = null, int seconds = 60)
         {
             MethodInfo main = typeof(App.Setup.Startup).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            body = body ?? (() => main.Invoke(null, null));
             ThreadExceptionEventHandler onError = (s, e) => this.Fail(e.Exception);
             using (ManualResetEventSlim ended = new ManualResetEventSlim())
             {
@@ -77,7 +79,7 @@ namespace App.Tests
                         timer.Start();
                         try
                         {
-                            main.Invoke(null, null);
+                            body();
                         }
                         catch (Exception ex)
                         {
