@@ -61,11 +61,12 @@ namespace App.Tests
             {
                 return; // the server was closed
             }
+            string name = context.Request.Url.AbsolutePath.Substring(1);
             byte[] body;
             lock (this.Files)
             {
-                this.Requested.Add(context.Request.Url.AbsolutePath.Substring(1));
-                this.Files.TryGetValue(context.Request.Url.AbsolutePath.Substring(1), out body);
+                this.Requested.Add(name);
+                this.Files.TryGetValue(name, out body);
             }
             context.Response.StatusCode = body == null ? 404 : 200;
             if (body != null)
