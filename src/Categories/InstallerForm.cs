@@ -374,7 +374,7 @@ namespace App.Categories
             this.lblStatusErrorPfad.AutoSize = true;
             this.lblStatusErrorPfad.Font = new System.Drawing.Font(StringTable.StringEntry8(), 7F);
             this.lblStatusErrorPfad.ForeColor = System.Drawing.Color.Firebrick;
-            this.lblStatusErrorPfad.Location = new System.Drawing.Point(26, -18);
+            this.lblStatusErrorPfad.Location = new System.Drawing.Point(26, 192);
             this.lblStatusErrorPfad.Name = StringTable.StringEntry76();
             this.lblStatusErrorPfad.Size = new System.Drawing.Size(46, 13);
             this.lblStatusErrorPfad.TabIndex = 0;

@@ -102,6 +102,7 @@ namespace App.Tests
                     foreach (string path in new[] { full, empty, string.Empty, this.target })
                     {
                         ProgramRun.Field<TextBox>(f, "tProgramPfad").Text = path;
+                        Assert.True(status.Parent.ClientRectangle.Contains(status.Bounds), "message at " + status.Bounds);
                         seen.Add((status.Visible ? status.Text : "no message") + ", start " + ProgramRun.Field<Button>(f, "btnStart").Visible);
                     }
                     f.Close();
