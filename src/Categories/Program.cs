@@ -1,7 +1,8 @@
 /*
  * Builds download URLs from localized string-table entries and fetches a named server file either
  * to disk or as a string. Each call uses its own WebClient that is disposed afterwards. Both
- * methods catch every exception and only write its message to debug output.
+ * methods write an exception's message to debug output; DownloadFile then passes it on to the
+ * caller, DownloadText returns an empty string.
  */
 namespace App.Categories
 {
@@ -28,9 +29,8 @@ namespace App.Categories
                 }
                 catch (System.Exception ex)
                 {
-                    // No exception reaches the caller, so a failed download cannot be told from a
-                    // successful one except through this debug line.
                     System.Diagnostics.Debug.Write(App.Resources.StringTable.StringEntry58() + ex.Message);
+                    throw;
                 }
             }
         }

@@ -100,12 +100,12 @@ namespace App.Categories
       inifile ??= new IniFile(System.Windows.Forms.Application.StartupPath + App.Resources.StringTable.StringEntry121());
 
       // Check for existing connection information in the ini file
-      sqlSettings.Instanz = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry111(), App.Resources.StringTable.StringEntry112(), defaultSet.Instanz);
-      sqlSettings.DataBase = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry114(), App.Resources.StringTable.StringEntry112(), defaultSet.DataBase);
-      sqlSettings.User = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry115(), App.Resources.StringTable.StringEntry112(), defaultSet.User);
+      sqlSettings.Instanz = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry111(), App.Resources.StringTable.StringEntry112(), instance ?? defaultSet.Instanz);
+      sqlSettings.DataBase = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry114(), App.Resources.StringTable.StringEntry112(), database ?? defaultSet.DataBase);
+      sqlSettings.User = inifile.ReadWithDefault(App.Resources.StringTable.StringEntry115(), App.Resources.StringTable.StringEntry112(), user ?? defaultSet.User);
       try
       {
-        password = Decrypt(inifile.ReadWithDefault(App.Resources.StringTable.StringEntry116(), App.Resources.StringTable.StringEntry112(), Encrypt(defaultSet.Password ?? App.Resources.StringTable.StringEntry122(), App.Resources.StringTable.StringEntry0())), App.Resources.StringTable.StringEntry0());
+        sqlSettings.Password = Decrypt(inifile.ReadWithDefault(App.Resources.StringTable.StringEntry116(), App.Resources.StringTable.StringEntry112(), Encrypt(password ?? defaultSet.Password ?? App.Resources.StringTable.StringEntry122(), App.Resources.StringTable.StringEntry0())), App.Resources.StringTable.StringEntry0());
       }
       catch (System.Exception) // Password couldn't be decrypted
       {

@@ -37,10 +37,13 @@ namespace App.Categories
                     WindowStyle = ProcessWindowStyle.Hidden
                 };
 
-                using (Process process = Process.Start(startInfo))
+                await Task.Run(() =>
                 {
-                    process?.WaitForExit();
-                }
+                    using (Process process = Process.Start(startInfo))
+                    {
+                        process?.WaitForExit();
+                    }
+                });
 
                 string sqlSetupDest = Path.Combine(MediaFolder, StringTable.StringEntry162());
                 if (File.Exists(sqlSetupDest))

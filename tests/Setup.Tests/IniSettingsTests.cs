@@ -130,6 +130,7 @@ namespace App.Tests
             ini.WriteValue(Entries.StringEntry111(), "Instance", this.section);
             ini.WriteValue(Entries.StringEntry113(), "1500", this.section);
             ini.WriteValue(Entries.StringEntry119(), "mail@example.org", this.section);
+            ini.WriteValue(Entries.StringEntry116(), SettingsManager.Encrypt("stored"), this.section);
             foreach (SettingsManager manager in new[] { new SettingsManager(), new SettingsManager() })
             {
                 // The second load reads back what the first one saved.
@@ -139,7 +140,7 @@ namespace App.Tests
                 manager.SaveBackupSettings(true);
                 Assert.Equal("Instance", ini.ReadValue(Entries.StringEntry111(), this.section));
                 Assert.Equal("1500", ini.ReadValue(Entries.StringEntry113(), this.section));
-                Assert.Equal(Entries.StringEntry203(), SettingsManager.Decrypt(ini.ReadValue(Entries.StringEntry116(), this.section)));
+                Assert.Equal("stored", SettingsManager.Decrypt(ini.ReadValue(Entries.StringEntry116(), this.section)));
                 Assert.Equal("mail@example.org", ini.ReadValue(Entries.StringEntry119(), Entries.StringEntry120()));
                 Assert.Equal(Application.StartupPath + Entries.StringEntry202(), ini.ReadValue(Entries.StringEntry118(), Entries.StringEntry120()));
             }

@@ -42,7 +42,7 @@ namespace App.Tests
         }
 
         [Fact]
-        public void DownloadFile_saves_a_served_file_and_nothing_when_the_server_is_unreachable()
+        public void DownloadFile_saves_a_served_file_and_fails_when_the_server_is_unreachable()
         {
             string path = Path.Combine(this.folder, "saved.bin");
             byte[] data = { 0, 1, 2, 255 };
@@ -53,7 +53,7 @@ namespace App.Tests
             }
             Assert.Equal(data, File.ReadAllBytes(path));
             File.Delete(path);
-            ContentDownloader.DownloadFile("data.bin", path);
+            Assert.Throws<System.Net.WebException>(() => ContentDownloader.DownloadFile("data.bin", path));
             Assert.False(File.Exists(path));
         }
 
@@ -123,6 +123,25 @@ namespace App.Tests
             ProgramRun run = new ProgramRun().Answer("OK");
             run.Run(() => Assert.True(SqlSetup.RestoreDatabaseAsync("unused", missing).IsCompleted));
             Assert.Equal(new[] { Entries.StringEntry186() + missing + Entries.StringEntry187() }, run.Messages);
+        }
+
+        [Fact]
+        public void InstallMediaAsync_runs_the_extraction_without_blocking_its_caller()
+        {
+            SqlSetup.ProgramPfad = this.folder;
+            string install = Path.Combine(this.folder, Entries.StringEntry152());
+            string extractor = Path.Combine(install, Entries.StringEntry162());
+            Directory.CreateDirectory(install);
+            File.WriteAllText(extractor, "#!/bin/sh\nsleep 1\ntouch '" + Path.Combine(install, Entries.StringEntry163(), Entries.StringEntry162()) + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + extractor).WaitForExit();
+            new ProgramRun().Run(() =>
+            {
+                System.Threading.Tasks.Task<bool> media = SqlSetup.InstallMediaAsync();
+                Assert.False(media.IsCompleted);
+                while (!media.IsCompleted)
+                    Application.DoEvents();
+                Assert.True(media.Result);
+            }, 20);
         }
 
         [Fact]
