@@ -37,8 +37,10 @@ internal class TermsTextBox : RichTextBox
 		else
 		{
 			text = App.Categories.ContentDownloader.DownloadText(name + StringTable.a());
-			System.IO.File.WriteAllText(cachePath, text);
+			if (text.Length > 0)
+				System.IO.File.WriteAllText(cachePath, text);
 		}
+		DatabaseSettingsForm.ApplyText(this, text);
 		return name;
 	}
 
@@ -104,8 +106,10 @@ public class WelcomeForm : Form
 
 	private void label5_Click(object sender, EventArgs e)
 	{
-		DatabaseSettingsForm dialog = new DatabaseSettingsForm(StringTable.d());
-		dialog.ShowDialog();
+		using (DatabaseSettingsForm dialog = new DatabaseSettingsForm(StringTable.d()))
+		{
+			dialog.ShowDialog();
+		}
 	}
 
   protected override void Dispose(bool disposing)
@@ -471,7 +475,7 @@ public class TermsForm : Form
 
 	public void CenterTextVertically(RichTextBox box)
 	{
-		int lineHeight = TextRenderer.MeasureText(box.Text, box.Font).Height;
+		int lineHeight = box.Font.Height;
 		int lineCount = box.Lines.Length;
 		int textHeight = lineHeight * lineCount;
 		int offset = (box.Height - textHeight) / 2;
@@ -494,19 +498,27 @@ public class TermsForm : Form
 
 	private void btnGo_Click(object sender, EventArgs e)
 	{
-		string setupPath = ProgrammPfad = System.IO.Path.Combine(ProgrammPfad, StringTable.w());
+		string setupPath = System.IO.Path.Combine(ProgrammPfad, StringTable.w());
     if (this.chAccept.Checked)
 		{
 			MessageBox.Show(StringTable.X(), StringTable.x());
-			Process.Start(new ProcessStartInfo
+			try
 			{
-				FileName = setupPath,
-				Verb = StringTable.Y(),
-				UseShellExecute = true
-			});
+				Process.Start(new ProcessStartInfo
+				{
+					FileName = setupPath,
+					Verb = StringTable.Y(),
+					UseShellExecute = true
+				});
+			}
+			catch (Win32Exception)
+			{
+				// The start was declined or failed; the installer ends all the same.
+			}
 		}
-		else if (DialogResult.Cancel == MessageBox.Show(StringTable.y()))
+		else if (DialogResult.Cancel == MessageBox.Show(StringTable.y(), string.Empty, MessageBoxButtons.OKCancel))
 		{
+			this.DialogResult = DialogResult.None;
 			return;
 		}
 		Environment.Exit(0);

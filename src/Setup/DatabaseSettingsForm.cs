@@ -83,7 +83,7 @@ namespace App.Setup
 
         public void CenterTextVertically(RichTextBox textBox)
         {
-            int lineHeight = TextRenderer.MeasureText(textBox.Text, textBox.Font).Height;
+            int lineHeight = textBox.Font.Height;
             int lineCount = textBox.Lines.Length;
             int textHeight = lineHeight * lineCount;
             // With Height 674 and textHeight 60, padding is 307 at top and bottom; a result of

@@ -207,6 +207,9 @@ namespace App.Tests
             string[] output = RunChild("start", this.target);
             Assert.Equal(new[] { "notes: Completion notes", "message: " + Letters.X(), "exit 0" }, output);
             Assert.True(WaitForFile(Path.Combine(this.target, "started")));
+            // A start that fails, as when the elevation prompt is declined, ends the installer too.
+            this.server.Files[LocalServer.PackageName] = LocalServer.Zip(Entry("Daten/beispiel.txt", "data"));
+            Assert.Equal(output, RunChild("start", this.target + "2"));
         }
 
         [Fact]
@@ -224,19 +227,25 @@ namespace App.Tests
         {
             string title = null;
             string text = null;
+            int uncentred = 0;
             new ProgramRun()
                 .Accept()
                 .On<InstallerForm>(f => ProgramRun.Field<Button>(f, "btnHilfe").PerformClick())
                 .On<DatabaseSettingsForm>(f =>
                 {
                     title = f.Text;
-                    text = ProgramRun.Field<RichTextBox>(f, "tNutzungsbedingungen").Text;
+                    RichTextBox box = ProgramRun.Field<RichTextBox>(f, "tNutzungsbedingungen");
+                    text = box.Text;
+                    box.Text = "Heading\nBody\nEnd";
+                    f.CenterTextVertically(box);
+                    uncentred = box.Height - 2 * box.Padding.Top - TextRenderer.MeasureText(box.Text, box.Font).Height;
                     f.Close();
                 })
                 .On<InstallerForm>(f => f.Close())
                 .Run();
             Assert.Equal(Entries.StringEntry73(), title);
             Assert.StartsWith(Letters.V(), text);
+            Assert.InRange(uncentred, -10, 10);
         }
 
         [Fact]

@@ -76,6 +76,8 @@ namespace App.Tests
             Startup.basicplanpfad = this.folder;
             try
             {
+                // A failed fetch keeps nothing, so the next set fetches again.
+                new ProgramRun().Run(() => new TermsTextBox().Pfad = "terms");
                 using (LocalServer server = new LocalServer())
                 {
                     server.Files["terms" + Letters.a()] = Encoding.UTF8.GetBytes("Terms");
@@ -83,7 +85,9 @@ namespace App.Tests
                     {
                         TermsTextBox box = new TermsTextBox();
                         box.Pfad = "terms";
+                        Assert.Equal("Terms", box.Text);
                         box.Pfad = "terms";
+                        Assert.Equal("Terms", box.Text);
                     });
                     Assert.Equal(new[] { "terms" + Letters.a() }, server.Requested);
                 }
