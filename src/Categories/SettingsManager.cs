@@ -139,11 +139,11 @@ namespace App.Categories
         // Parse the received data
         string[] rcvsplit = receiveString.Split(';');
         // Find port
-        for (int i2 = 0; i2 < rcvsplit.Length - 1; i2++)
+        for (int i = 0; i < rcvsplit.Length - 1; i++)
         {
-          if (rcvsplit[i2].Equals(App.Resources.StringTable.StringEntry127(), System.StringComparison.OrdinalIgnoreCase))
+          if (rcvsplit[i].Equals(App.Resources.StringTable.StringEntry127(), System.StringComparison.OrdinalIgnoreCase))
           {
-            if (int.TryParse(rcvsplit[i2 + 1], out int result))
+            if (int.TryParse(rcvsplit[i + 1], out int result))
             {
               return result;
             }

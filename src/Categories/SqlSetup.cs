@@ -121,10 +121,8 @@ namespace App.Categories
                                 MessageBoxIcon.Error);
                 return false;
             }
-            string setupDir = Path.GetDirectoryName(setupExe);
-            bool ok;
-            bool exitCode = false;
-            int iexitCode = -1;
+            bool succeeded = false;
+            int exitCode = -1;
 
             // --- Hintergrund-Task: SQL Express über Setup.exe installieren ---
             await Task.Run(() =>
@@ -132,7 +130,7 @@ namespace App.Categories
                 try
                 {
                     string userToAdd = Environment.UserDomainName + StringTable.StringEntry129() + Environment.UserName;
-                    string installArgs =StringTable. StringEntry130() + userToAdd + StringTable.StringEntry131();
+                    string installArgs = StringTable.StringEntry130() + userToAdd + StringTable.StringEntry131();
 
                     var startInfo = new ProcessStartInfo
                     {
@@ -150,17 +148,17 @@ namespace App.Categories
                         {
                             MessageBox.Show(StringTable.StringEntry132() + userToAdd + StringTable.StringEntry133() + setupExe + StringTable.StringEntry134() + installArgs,
                                                                    StringTable.StringEntry135());
-                             exitCode = false;
+                             succeeded = false;
                         }
                         else
                         {
                             process.WaitForExit();
-                            exitCode = process.ExitCode == 0 || process.ExitCode == 3010; // 3010 = Neustart erforderlich
+                            succeeded = process.ExitCode == 0 || process.ExitCode == 3010; // 3010 = Neustart erforderlich
 
 
 
 
-                            iexitCode = process.ExitCode;
+                            exitCode = process.ExitCode;
                         }
 
                     }
@@ -173,16 +171,14 @@ namespace App.Categories
                 
 
             });
-            MessageBox.Show(StringTable.StringEntry176() + (exitCode == true ? StringTable.StringEntry178() : StringTable.StringEntry177()) + StringTable.StringEntry179() + (iexitCode != 3010 ? StringTable.StringEntry0() : StringTable.StringEntry180()));
-            ok = !exitCode;
-            
-            if (ok || !await WaitForConnectionAsync(StringTable.StringEntry181()))
+            MessageBox.Show(StringTable.StringEntry176() + (succeeded ? StringTable.StringEntry178() : StringTable.StringEntry177()) + StringTable.StringEntry179() + (exitCode != 3010 ? StringTable.StringEntry0() : StringTable.StringEntry180()));
+            if (!succeeded || !await WaitForConnectionAsync(StringTable.StringEntry181()))
             {
                    MessageBox.Show(StringTable.StringEntry182(), StringTable.StringEntry183(), 
                                                     MessageBoxButtons.OK,
                                                     MessageBoxIcon.Error);
             }
-            return exitCode;
+            return succeeded;
         }
         
         
