@@ -4,10 +4,7 @@
  * assembly when section is null. Deletions are writes with a null key or value, which the API
  * treats as removal. ReadWithDefault writes the default back, so a first read fills in the file.
  */
-using System.ComponentModel.Design;
 using System.Runtime.InteropServices;
-using System.Security.Policy;
-using System.Windows.Forms;
 
 namespace App.Categories
 {

@@ -1,12 +1,10 @@
 using System;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Resources;
@@ -151,12 +149,9 @@ namespace App.Categories
             {
                 UpdateProgress(StringTable.StringEntry192(), 0);
 
-                byte[] zipData = null;
-                {
-                    UpdateProgress(StringTable.StringEntry193(), 15);
+                UpdateProgress(StringTable.StringEntry193(), 15);
 
-                    zipData = await DownloadZipAsync();
-                }
+                byte[] zipData = await DownloadZipAsync();
 
                 if (zipData == null || zipData.Length == 0)
                 {
@@ -179,17 +174,14 @@ namespace App.Categories
 
                 await Task.Delay(500);
 
-                var step2Form = new App.Setup.TermsForm
+                var completionForm = new App.Setup.TermsForm
                 {
                     ProgrammPfad = ProgramPfad,
                 };
 
-                step2Form.ShowDialog();
+                completionForm.ShowDialog();
 
                 Close();
-
-                zipData = null;
-                step2Form = null;
             }
             catch (Exception ex)
             {

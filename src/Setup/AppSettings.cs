@@ -14,5 +14,5 @@ internal sealed class AppSettings : ApplicationSettingsBase
 		}
 	}
 
-  private static AppSettings defaultInstance = (AppSettings)global::System.Configuration.ApplicationSettingsBase.Synchronized((global::System.Configuration.ApplicationSettingsBase)new AppSettings());
+  private static AppSettings defaultInstance = (AppSettings)global::System.Configuration.ApplicationSettingsBase.Synchronized(new AppSettings());
 }

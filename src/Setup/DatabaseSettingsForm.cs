@@ -5,7 +5,6 @@
  * recomputes the padding, while both paths share the link handler.
  */
 using System;
-using System.IO;
 using System.Windows.Forms;
 
 namespace App.Setup
@@ -23,7 +22,6 @@ namespace App.Setup
             this.InitializeComponent();
             this.Text = title;
 
-            string localPath = Path.Combine(Startup.basicplanpfad ?? TextTable.StringTable.A(), title + TextTable.StringTable.a());
             string content = App.Categories.ContentDownloader.DownloadText(title + TextTable.StringTable.a());
             if (string.IsNullOrEmpty(content))
             {

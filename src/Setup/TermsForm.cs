@@ -190,7 +190,7 @@ public class TermsForm : Form
     this.pOben.Size = new Size(830, 91);
     this.pOben.TabIndex = 125;
     this.pic.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-    this.pic.Image = (Image)AppResources.Install;
+    this.pic.Image = AppResources.Install;
     this.pic.Location = new Point(751, 11);
     this.pic.Name = StringTable.F();
     this.pic.Size = new Size(69, 70);

@@ -20,7 +20,7 @@ internal class TermsTextBox : RichTextBox
 		if (base.DesignMode)
 			return name;
 		string cachePath = System.IO.Path.Combine((Startup.basicplanpfad ?? StringTable.A()), name + StringTable.a());
-    string text = StringTable.A();
+    string text;
     if (System.IO.File.Exists(cachePath))
 			text = System.IO.File.ReadAllText(cachePath);
 		else

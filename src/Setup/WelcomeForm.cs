@@ -98,7 +98,7 @@ public class WelcomeForm : Form
     this.pOben.Name = StringTable.e();
     this.pOben.Size = new Size(661, 91);
     this.pOben.TabIndex = 0;
-    this.pic.Image = (Image)AppResources.Install;
+    this.pic.Image = AppResources.Install;
     this.pic.Location = new Point(589, 11);
     this.pic.Name = StringTable.F();
     this.pic.Size = new Size(58, 70);
