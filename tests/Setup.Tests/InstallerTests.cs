@@ -15,9 +15,9 @@ using Letters = TextTable.StringTable;
 namespace App.Tests
 {
     /// <summary>
-    /// The installer's jobs, each run from the program's start against a local download server.
+    /// What the installer does, each run from the program's start against a local download server.
     /// </summary>
-    public class InstallerJobTests : IDisposable
+    public class InstallerTests : IDisposable
     {
         /// <summary>The stand-in for the installed program: run, it leaves the file "started" beside itself.</summary>
         private static readonly Lazy<byte[]> InstalledProgram = new Lazy<byte[]>(() =>
@@ -36,7 +36,7 @@ namespace App.Tests
         private readonly string folder = Path.Combine(Path.GetTempPath(), "setup-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string target;
 
-        public InstallerJobTests()
+        public InstallerTests()
         {
             Directory.CreateDirectory(this.folder);
             this.target = Path.Combine(this.folder, "target");
